@@ -99,7 +99,6 @@ public partial class Talents_Default : System.Web.UI.Page
         if (e.CommandName == "apply")
         {
 
-            LinkButton lnk = (LinkButton)e.Item.FindControl("LinkButton1");
             AP.audition_id = Convert.ToInt32(e.CommandArgument);
 
             AP.user_id = Convert.ToInt32(Session["userid"].ToString());
